@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the object 0.001 forward and back on alternate frames, so it jitters without drifting.
+/// </summary>
+public class Agitate : MonoBehaviour
+{
+	private bool backwards;
+
+	private void Update()
+	{
+		base.transform.Translate(Vector3.forward * 0.001f * (float)((!backwards) ? 1 : (-1)));
+		backwards = !backwards;
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Coin : MonoBehaviour
+{
+	private Vector3 initialPosition = Vector3.zero;
+
+	private void Awake()
+	{
+		initialPosition = base.transform.localPosition;
+	}
+
+	/// <summary>
+	/// Restores the local position recorded in Awake.
+	/// </summary>
+	public void ResetCoin()
+	{
+		base.transform.localPosition = initialPosition;
+	}
+}
