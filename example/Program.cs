@@ -17,7 +17,7 @@ public static class Program
 			try {
 				Command(line);
 			} catch (Exception e) {
-				Console.WriteLine("Error: " + e);
+				Console.WriteLine("Error: " + e.Message);
 			}
 		}
 		// as Unity does at quit

@@ -260,7 +260,7 @@ public class GUIManager : MonoBehaviour {
 		}
 		else if (!mainMissionHidden){
 			mainMissionHidden = true;
-			StartCoroutine(MoveMenu(mainMenuElements[3].transform, -2, -80, 0.4f, false));
+			StartCoroutine(MoveMenu(mainMenuElements[3].transform, -2, -180, 0.4f, false));
 			WorldSound.s.PlayAudioSound(WorldSound.s.menuButton);
 		}
 		else {

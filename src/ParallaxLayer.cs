@@ -31,7 +31,7 @@ public class ParallaxLayer : MonoBehaviour {
 	                frontPiece = 0;
 	            else
 	                frontPiece += 1;
-	            pieces[frontPiece].Translate(-pieceSize*pieces.Length, 0, 0, Space.Self);
+	            pieces[frontPiece].Translate(pieceSize*pieces.Length, 0, 0, Space.Self);
 	        }
 	}
 }

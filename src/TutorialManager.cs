@@ -121,6 +121,7 @@ public class TutorialManager : MonoBehaviour
 					{
 						tutorialPanels[panelIndex].SetActive(true);
 						timeTilTap = delayTap;
+						waitForTap = false;
 					}
 					else
 					{
