@@ -163,7 +163,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None = 0, F9 = 290 }
+	public enum KeyCode { F9 = 290 }
 
 	// Keys and the mouse button are down for the one frame after the host presses them.
 	public static class Input

@@ -65,10 +65,6 @@ namespace UnityEngine
 			return obj != null;
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
