@@ -155,32 +155,36 @@ public static class SaveManager {
 	}
 	
 	// levels: the highest level unlocked, 1 at first
+	private static int UnlockedLevel(){
+		return PlayerPrefs.GetInt("Unlocked Level", 1);
+	}
+	
 	public static void UnlockLevel(int level){
-		if (level > PlayerPrefs.GetInt("Unlocked Level", 1))
+		if (level > UnlockedLevel())
 			PlayerPrefs.SetInt("Unlocked Level", level);
 	}
 	
 	public static bool UnlockedGraveyard {
-		get { return PlayerPrefs.GetInt("Unlocked Level", 1) >= 2; }
+		get { return UnlockedLevel() >= 2; }
 	}
 	
 	public static bool UnlockedForest {
-		get { return PlayerPrefs.GetInt("Unlocked Level", 1) >= 3; }
+		get { return UnlockedLevel() >= 3; }
 	}
 	
 	public static bool UnlockedOasis {
-		get { return PlayerPrefs.GetInt("Unlocked Level", 1) >= 4; }
+		get { return UnlockedLevel() >= 4; }
 	}
 	
 	public static bool UnlockedBridge {
-		get { return PlayerPrefs.GetInt("Unlocked Level", 1) >= 5; }
+		get { return UnlockedLevel() >= 5; }
 	}
 	
 	public static bool UnlockedMountain {
-		get { return PlayerPrefs.GetInt("Unlocked Level", 1) >= 6; }
+		get { return UnlockedLevel() >= 6; }
 	}
 	
 	public static bool UnlockedCastle {
-		get { return PlayerPrefs.GetInt("Unlocked Level", 1) >= 7; }
+		get { return UnlockedLevel() >= 7; }
 	}
 }

@@ -68,7 +68,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in all) {
 				if (Live(b) && b.started) Call(b, "Update", null);
 			}
-			foreach (MonoBehaviour b in Behaviours()) {
+			foreach (MonoBehaviour b in all) {
 				if (!b.Gone && b.gameObject.activeInHierarchy) {
 					foreach (Coroutine c in b.coroutines.ToArray()) {
 						if (c.Due) c.Step();

@@ -63,6 +63,12 @@ public abstract class GameTest : IDisposable
 		return Obj(name).GetComponent<UILabel>().text;
 	}
 
+	// the text of mission notice 1, 2 or 3
+	protected static string Notice(int slot)
+	{
+		return Obj("MissionNotification" + slot).transform.FindChild("Text").GetComponent<UILabel>().text;
+	}
+
 	protected static float Y(string name)
 	{
 		return Obj(name).transform.localPosition.y;

@@ -78,7 +78,7 @@ public class JobTests : GameTest
 		Assert.Equal("x 1", Text("ShieldStock"));
 		Assert.Equal("x 1", Text("SpeedStock"));
 		// the shop mission is done
-		Assert.Equal("Buy a shield", Obj("MissionNotification1").transform.FindChild("Text").GetComponent<UILabel>().text);
+		Assert.Equal("Buy a shield", Notice(1));
 		Assert.Equal("+ 30", Text("NotificationTreats1"));
 		Do("click BuyRevive");
 		Assert.EndsWith("plays notEnoughTreats", Printed.Trim());
@@ -231,7 +231,7 @@ public class JobTests : GameTest
 	{
 		Load("Level1");
 		Do("click PlayTriggerer", "wait 1", "hit Character Coin", "hit Character Coin", "hit Character Coin");
-		Assert.Equal("Pick up 3 treats in one run", Obj("MissionNotification1").transform.FindChild("Text").GetComponent<UILabel>().text);
+		Assert.Equal("Pick up 3 treats in one run", Notice(1));
 		Assert.Equal("+ 25", Text("NotificationTreats1"));
 		Assert.Equal(28, LevelManager.Instance.Coins());
 		Do("hit Character Bird", "wait 1.5");

@@ -15,11 +15,6 @@ public class RuleTests : GameTest
 		return mission;
 	}
 
-	static string Notice(int slot)
-	{
-		return Obj("MissionNotification" + slot).transform.FindChild("Text").GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void MissionGoalsCompleteOnlyOnTheirConditionsAndTheSlotsRefill()
 	{
