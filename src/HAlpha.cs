@@ -33,8 +33,8 @@ public class HAlpha : MonoBehaviour {
 			mat2 = GetComponent<tk2dSprite>();
 		}
 
-		fadeInSpeed = (maxValue - minValue) * fadeInDuration;
-		fadeOutSpeed = (maxValue - minValue) * fadeOutDuration;
+		fadeInSpeed = (maxValue - minValue) / fadeInDuration;
+		fadeOutSpeed = (maxValue - minValue) / fadeOutDuration;
 
 		var fCurrentValue = minValue;
 		

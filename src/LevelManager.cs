@@ -26,8 +26,14 @@ public class LevelManager : MonoBehaviour {
 		return coins;
 	}
 	
+	// Outside a run (menus, after a crash or the last shelter) treats go straight to the saved total.
 	public void AddCoins(int number) {
-		coins += number;
+		if (LevelGenerator.Instance.generating && !CharacterManager.Instance.Crashed()) {
+			coins += number;
+		}
+		else {
+			SaveManager.SetCoins(SaveManager.GetCoins() + number);
+		}
 	}
 	
 	public void StartLevel() {

@@ -46,8 +46,8 @@ public class TutorialManager : MonoBehaviour
 	private float panelDurationRemaining;
 
 	/// <summary>
-	/// True while a panel's delay is still running, so its duration countdown waits until it has
-	/// been made visible.
+	/// True from a panel's loading until it is made visible when its delay is over, so its duration
+	/// countdown starts only then.
 	/// </summary>
 	private bool currentPanelDelayed = true;
 
@@ -167,10 +167,7 @@ public class TutorialManager : MonoBehaviour
 						if (panelIndex < tutorialPanels.Length)
 						{
 							panelDelayRemaining = panelDelayTime[panelIndex];
-							if (panelDelayRemaining > 0f)
-							{
-								currentPanelDelayed = true;
-							}
+							currentPanelDelayed = true;
 							panelDurationRemaining = panelDurationTime[panelIndex];
 						}
 						else

@@ -73,8 +73,9 @@ public class JobTests : GameTest
 		PlayerPrefs.SetInt("Coins", 400);
 		Load("Level1");
 		Do("click Shop", "wait 0.5", "click BuyShield", "wait 0.1", "click BuySpeed");
-		Assert.Equal(150, SaveManager.GetCoins());
-		Assert.Equal("150", Text("ShopTreats"));
+		// the shield mission's 30 come before the speed is bought
+		Assert.Equal(180, SaveManager.GetCoins());
+		Assert.Equal("180", Text("ShopTreats"));
 		Assert.Equal("x 1", Text("ShieldStock"));
 		Assert.Equal("x 1", Text("SpeedStock"));
 		// the shop mission is done
@@ -82,7 +83,7 @@ public class JobTests : GameTest
 		Assert.Equal("+ 30", Text("NotificationTreats1"));
 		Do("click BuyRevive");
 		Assert.EndsWith("plays notEnoughTreats", Printed.Trim());
-		Assert.Equal(150, SaveManager.GetCoins());
+		Assert.Equal(180, SaveManager.GetCoins());
 		Assert.Equal(0, SaveManager.GetRevive());
 	}
 
@@ -229,6 +230,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void CompletedMissionRewardsIsSavedAndTheNextOneComes()
 	{
+		PlayerPrefs.SetInt("Coins", 200);
 		Load("Level1");
 		Do("click PlayTriggerer", "wait 1", "hit Character Coin", "hit Character Coin", "hit Character Coin");
 		Assert.Equal("Pick up 3 treats in one run", Notice(1));
@@ -238,6 +240,9 @@ public class JobTests : GameTest
 		Assert.Equal("01000", SaveManager.GetMissionData());
 		Assert.Equal(3, SaveManager.GetMission2());
 		Assert.Equal("Take a thunder ride", Text("Mission2Text1"));
+		// a shop mission's reward, after the run, goes to the saved treats
+		Do("click MenuShop", "wait 1", "click BuyShield");
+		Assert.Equal(228 - 150 + 30, SaveManager.GetCoins());
 	}
 
 	[Fact]
@@ -341,18 +346,21 @@ public class JobTests : GameTest
 			spriteObject.AddComponent<HAlpha>();
 		});
 		UIWidget widgetAlpha = widgetFade.GetComponent<UIWidget>();
-		Do("wait 1");
-		Assert.InRange(widgetAlpha.alpha, 0.45f, 0.55f);
-		Assert.InRange(sprite.color.a, 0.45f, 0.55f);
-		Do("wait 1.1");
+		// in for 0.5 s, at the peak for 2 s, out for 0.5 s
+		Do("wait 0.25");
+		Assert.InRange(widgetAlpha.alpha, 0.4f, 0.6f);
+		Assert.InRange(sprite.color.a, 0.4f, 0.6f);
+		Do("wait 0.3");
 		Assert.Equal(1, widgetAlpha.alpha);
 		LevelGenerator.Instance.paused = true;
 		Do("wait 5");
 		Assert.Equal(1, widgetAlpha.alpha);
 		LevelGenerator.Instance.paused = false;
-		Do("wait 3");
-		Assert.InRange(widgetAlpha.alpha, 0.45f, 0.6f);
-		Do("wait 2");
+		Do("wait 1.9");
+		Assert.Equal(1, widgetAlpha.alpha);
+		Do("wait 0.35");
+		Assert.InRange(widgetAlpha.alpha, 0.1f, 0.6f);
+		Do("wait 0.3");
 		Assert.Equal(0, widgetAlpha.alpha);
 		Assert.Equal(0, sprite.color.a);
 	}

@@ -95,7 +95,7 @@ public class RuleTests : GameTest
 		PlayerPrefs.SetInt("Played Tutorial", 0);
 		Engine.Load("Level1");
 		TutorialManager.Instance.tapNoTime = false;
-		TutorialManager.Instance.panelDelayTime = new float[] { 0, 1, 1 };
+		TutorialManager.Instance.panelDelayTime = new float[] { 0, 1, 0 };
 		Engine.Frame();
 		Do("click PlayTriggerer", "wait 1");
 		Assert.True(Obj("TutorialRun").activeSelf);
@@ -105,7 +105,11 @@ public class RuleTests : GameTest
 		Do("wait 1", "tap");
 		Assert.True(Obj("TutorialTreats").activeSelf);
 		Assert.Equal(0, Distance);
-		Do("wait 5");
+		// a panel with no delay after a delayed one
+		Do("wait 2");
+		Assert.False(Obj("TutorialTreats").activeSelf);
+		Assert.True(Obj("TutorialCalm").activeSelf);
+		Do("wait 3");
 		Assert.False(Obj("Tutorial").activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("Played Tutorial"));
 	}
