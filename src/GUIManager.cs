@@ -260,6 +260,7 @@ public class GUIManager : MonoBehaviour {
 		}
 		else if (!mainMissionHidden){
 			mainMissionHidden = true;
+			questsButton.SetActive(false);
 			StartCoroutine(MoveMenu(mainMenuElements[3].transform, -2, -180, 0.4f, false));
 			WorldSound.s.PlayAudioSound(WorldSound.s.menuButton);
 		}
@@ -704,6 +705,7 @@ public class GUIManager : MonoBehaviour {
 	
 	private IEnumerator Restart() {
 		StopCoroutine("MovePowerUpSelection");
+		startPowerAct = false;
 		ResetPowerupSelection();
 		
 		// Fades to fully opaque and hides the pause or finish/end menus underneath. After 0.5 s

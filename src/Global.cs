@@ -42,7 +42,7 @@ public class Global : MonoBehaviour {
 			ls_num = as_number.Substring(as_number.Length - 1 - i, 1) + ls_num;
 			i++;
 			li_counter ++;
-			if(li_counter == 3 && i != as_number.Length)
+			if(li_counter == 3 && i != as_number.TrimStart('-').Length)
 			{
 				li_counter = 0;
 				ls_num = "," + ls_num;

@@ -36,7 +36,7 @@ public class MagnetShield : MonoBehaviour {
 		this.transform.position = dogObject.position;
 
 		if (!LevelGenerator.Instance.paused) {
-			if (coins.Count > 0)
+			if (active)
 				UpdateList ();
 		} else
 			duration += Time.deltaTime;
@@ -52,6 +52,7 @@ public class MagnetShield : MonoBehaviour {
 					if (!c.gameObject.activeSelf) {
 						c.ResetCoin ();
 						coins.Remove (c);
+						i--;
 					} else
 						MoveCoin (c.transform);
 				}

@@ -106,6 +106,7 @@ public class TutorialManager : MonoBehaviour
 						tutorialPanels[panelIndex].SetActive(true);
 					}
 					timeTilTap = delayTap;
+					waitForTap = false;
 				}
 				else if (tapNoTime && waitForTap && panelIndex >= 0 && Input.GetMouseButtonDown(0))
 				{

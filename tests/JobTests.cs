@@ -51,6 +51,7 @@ public class JobTests : GameTest
 		// the arrow closes the missions list first, then the top panel
 		Do("click MainArrow", "wait 0.5");
 		Assert.Equal(-180, Y("MissionsPanel"));
+		Assert.False(Obj("MissionsOpen").activeSelf);
 		Assert.Equal(22, Y("MainMenuTop"));
 		Do("click MainArrow", "wait 0.5");
 		Assert.Equal(32, Y("MainMenuTop"));
@@ -266,9 +267,12 @@ public class JobTests : GameTest
 	[Fact]
 	public void MagnetPullsCoinsWhileTheShieldIsUpThenResetsThem()
 	{
-		PlayerPrefs.SetInt("Shield", 1);
+		PlayerPrefs.SetInt("Shield", 2);
 		Load("Level1");
-		Do("click PlayTriggerer", "wait 1", "click ShieldActivation", "hit MagnetShield Coin", "wait 0.5");
+		// with no coin in range the shield still ends on time
+		Do("click PlayTriggerer", "wait 1", "click ShieldActivation", "wait 5.5");
+		Assert.False(Obj("PowerUpText").activeSelf);
+		Do("click PauseShowButton", "wait 0.5", "click Retry", "wait 1.8", "click ShieldActivation", "hit MagnetShield Coin", "wait 0.5");
 		Assert.InRange(Obj("Coin").transform.position.x, 4.5f, 5.5f);
 		Do("hit Character Bird");
 		Assert.False(CharacterManager.Instance.Crashed());
