@@ -9,7 +9,7 @@ public class Agitate : MonoBehaviour
 
 	private void Update()
 	{
-		base.transform.Translate(Vector3.forward * 0.001f * (float)((!backwards) ? 1 : (-1)));
+		transform.Translate(Vector3.forward * 0.001f * (backwards ? -1 : 1));
 		backwards = !backwards;
 	}
 }

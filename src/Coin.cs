@@ -6,7 +6,7 @@ public class Coin : MonoBehaviour
 
 	private void Awake()
 	{
-		initialPosition = base.transform.localPosition;
+		initialPosition = transform.localPosition;
 	}
 
 	/// <summary>
@@ -14,6 +14,6 @@ public class Coin : MonoBehaviour
 	/// </summary>
 	public void ResetCoin()
 	{
-		base.transform.localPosition = initialPosition;
+		transform.localPosition = initialPosition;
 	}
 }

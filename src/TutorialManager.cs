@@ -76,7 +76,7 @@ public class TutorialManager : MonoBehaviour
 			if (tutorialManager == null)
 			{
 				//find instance 
-				tutorialManager = (FindObjectOfType(typeof(TutorialManager)) as TutorialManager);
+				tutorialManager = FindObjectOfType(typeof(TutorialManager)) as TutorialManager;
 			}
 			return tutorialManager;
 		}
@@ -277,7 +277,7 @@ public class TutorialManager : MonoBehaviour
 				// While paused, the start time is pushed forward by the paused time so time spent
 				// paused is not counted.
 				gameStartTime += Time.deltaTime;
-				if ((bool)temp)
+				if (temp)
 				{
 					temp.BroadcastMessage("TutorialPause", Time.deltaTime, SendMessageOptions.DontRequireReceiver);
 				}
@@ -297,9 +297,9 @@ public class TutorialManager : MonoBehaviour
 		runTutorial = false;
 		finishedTutorialUpdate = true;
 		tutorial.SetActive(false);
-		if ((bool)temp)
+		if (temp)
 		{
-			Object.Destroy(temp);
+			Destroy(temp);
 		}
 		startDelayClock = false;
 	}

@@ -43,23 +43,23 @@ public class WorldMusic : MonoBehaviour
 	/// </summary>
 	public void SwitchTheme(Theme newTheme)
 	{
-		previousClip = base.audio.clip;
+		previousClip = audio.clip;
 		switch (newTheme)
 		{
 		case Theme.Main:
-			base.audio.clip = mainTheme;
+			audio.clip = mainTheme;
 			break;
 		case Theme.ThunderDog:
-			base.audio.clip = thunderDog;
+			audio.clip = thunderDog;
 			break;
 		case Theme.Gloomy:
-			base.audio.clip = gloomy;
+			audio.clip = gloomy;
 			break;
 		}
-		if (base.audio.clip != previousClip && musicEnabled)
+		if (audio.clip != previousClip && musicEnabled)
 		{
-			base.audio.Stop();
-			base.audio.Play();
+			audio.Stop();
+			audio.Play();
 		}
 	}
 
@@ -68,10 +68,10 @@ public class WorldMusic : MonoBehaviour
 		if (state)
 		{
 			musicEnabled = true;
-			base.audio.Play();
+			audio.Play();
 			return;
 		}
 		musicEnabled = false;
-		base.audio.Stop();
+		audio.Stop();
 	}
 }
