@@ -234,10 +234,9 @@ public class TutorialManager : MonoBehaviour
 			panelDurationRemaining = 0f;
 			panelDelayRemaining = 0f;
 			LevelGenerator.Instance.tutorialActive = true;
-			GameObject[] array = tutorialPanels;
-			foreach (GameObject gameObject in array)
+			foreach (GameObject panel in tutorialPanels)
 			{
-				gameObject.SetActive(false);
+				panel.SetActive(false);
 			}
 		}
 		else

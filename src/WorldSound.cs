@@ -105,12 +105,12 @@ public class WorldSound : MonoBehaviour
 	public bool ToggleAudio()
 	{
 		audioOn = !audioOn;
-		float num = 1f;
+		float volume = 1f;
 		if (!audioOn)
 		{
-			num = 0f;
+			volume = 0f;
 		}
-		AudioListener.volume = num;
+		AudioListener.volume = volume;
 		return audioOn;
 	}
 
@@ -119,8 +119,7 @@ public class WorldSound : MonoBehaviour
 	/// </summary>
 	public void PauseThunderRide(bool value)
 	{
-		AudioSource[] array = source;
-		foreach (AudioSource audioSource in array)
+		foreach (AudioSource audioSource in source)
 		{
 			if (audioSource.clip == s.carRide)
 			{
