@@ -20,17 +20,17 @@ public class HAlpha : MonoBehaviour {
 	public float peakDuration = 2.0f;
 	public bool fadeActive = false;
 
-	UIWidget mat;
-	tk2dSprite mat2;
+	UIWidget widget;
+	tk2dSprite sprite;
 
 	void Start ()
 	{
 		// A UIWidget takes priority, and tk2dSprite is looked up only when there is none. An
 		// object with neither is never changed.
-		mat = GetComponent<UIWidget>();
-		if (!mat)
+		widget = GetComponent<UIWidget>();
+		if (!widget)
 		{
-			mat2 = GetComponent<tk2dSprite>();
+			sprite = GetComponent<tk2dSprite>();
 		}
 
 		fadeInSpeed = (maxValue - minValue) / fadeInDuration;
@@ -38,13 +38,13 @@ public class HAlpha : MonoBehaviour {
 
 		var fCurrentValue = minValue;
 		
-		if (mat)
+		if (widget)
 		{
-			mat.alpha = fCurrentValue;
+			widget.alpha = fCurrentValue;
 		}
-		else if (mat2)
+		else if (sprite)
 		{
-			mat2.color = new Color(mat2.color.r, mat2.color.g, mat2.color.b, fCurrentValue);
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, fCurrentValue);
 		}
 	}
 
@@ -59,26 +59,26 @@ public class HAlpha : MonoBehaviour {
 				case AlphaState.FadingIn:
 					var fCurrentValue = 0f;
 
-					if (mat)
+					if (widget)
 					{
-						mat.alpha += fadeInSpeed * Time.deltaTime;
-						fCurrentValue = mat.alpha;
+						widget.alpha += fadeInSpeed * Time.deltaTime;
+						fCurrentValue = widget.alpha;
 					}
-					else if (mat2)
+					else if (sprite)
 					{
-						fCurrentValue = mat2.color.a + fadeInSpeed * Time.deltaTime;
-						mat2.color = new Color(mat2.color.r, mat2.color.g, mat2.color.b, fCurrentValue);
+						fCurrentValue = sprite.color.a + fadeInSpeed * Time.deltaTime;
+						sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, fCurrentValue);
 					}
 
 					// Snapping to exactly maxValue stops a long frame from overshooting the peak.
 					if (fCurrentValue >= maxValue) {
-						if (mat)
+						if (widget)
 						{
-							mat.alpha = maxValue;
+							widget.alpha = maxValue;
 						}
-						else if (mat2)
+						else if (sprite)
 						{
-							mat2.color = new Color(mat2.color.r, mat2.color.g, mat2.color.b, maxValue);
+							sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, maxValue);
 						}
 
 						state = AlphaState.AtMax;
@@ -94,25 +94,25 @@ public class HAlpha : MonoBehaviour {
 				case AlphaState.FadingOut:
 					fCurrentValue = 0f;
 
-					if (mat)
+					if (widget)
 					{
-						mat.alpha -= fadeOutSpeed * Time.deltaTime;
-						fCurrentValue = mat.alpha;
+						widget.alpha -= fadeOutSpeed * Time.deltaTime;
+						fCurrentValue = widget.alpha;
 					}
-					else if (mat2)
+					else if (sprite)
 					{
-						fCurrentValue = mat2.color.a - fadeOutSpeed * Time.deltaTime;
-						mat2.color = new Color(mat2.color.r, mat2.color.g, mat2.color.b, fCurrentValue);
+						fCurrentValue = sprite.color.a - fadeOutSpeed * Time.deltaTime;
+						sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, fCurrentValue);
 					}
 
 					if (fCurrentValue <= minValue) {
-						if (mat)
+						if (widget)
 						{
-							mat.alpha = minValue;
+							widget.alpha = minValue;
 						}
-						else if (mat2)
+						else if (sprite)
 						{
-							mat2.color = new Color(mat2.color.r, mat2.color.g, mat2.color.b, minValue);
+							sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, minValue);
 						}
 					}
 					break;
