@@ -9,9 +9,9 @@ public class NextShelterSign : MonoBehaviour {
 	public LevelGenerator cLG;
 	public UILabel sUILabel;
 	
-	int sC;
+	int shelterCount;
 	string signText = string.Empty;
-	float[] sD = new float[8];
+	float[] shelterDistances = new float[8];
 	
 	// Use this for initialization
 	void Start () 
@@ -31,17 +31,17 @@ public class NextShelterSign : MonoBehaviour {
 	/// </summary>
 	public void SetSignText()
 	{
-		sC = LevelGenerator.Instance.shelterCount;
-		sD = LevelGenerator.Instance.shelterDistances;
+		shelterCount = LevelGenerator.Instance.shelterCount;
+		shelterDistances = LevelGenerator.Instance.shelterDistances;
 		
-		if (sD.Length == 1)
-			signText = sD[0].ToString();
-		else if(sD.Length == 0)
-			Debug.LogError("***No shelterDistances in sD : NextSheltersign***");
-		else if (sC + 1 >= sD.Length)
-			signText = (sD[sD.Length-1] - sD[sD.Length-2]).ToString();
+		if (shelterDistances.Length == 1)
+			signText = shelterDistances[0].ToString();
+		else if(shelterDistances.Length == 0)
+			Debug.LogError("***No shelterDistances in LevelGenerator : NextSheltersign***");
+		else if (shelterCount + 1 >= shelterDistances.Length)
+			signText = (shelterDistances[shelterDistances.Length-1] - shelterDistances[shelterDistances.Length-2]).ToString();
 		else
-			signText = (sD[sC + 1] - sD[sC]).ToString();
+			signText = (shelterDistances[shelterCount + 1] - shelterDistances[shelterCount]).ToString();
 		
 		sUILabel.text = signText + "m";
 		// Needed so NGUI redraws the label after the text changes.
