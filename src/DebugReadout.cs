@@ -74,16 +74,16 @@ public class DebugReadout : MonoBehaviour
 	public void AddLine(int index, string text)
 	{
 		DebugToken newToken = new DebugToken(index, text);
-		bool flag = false;
+		bool replaced = false;
 		for (int i = 0; i < tokens.Count; i++)
 		{
 			if (tokens[i].Location == index)
 			{
 				tokens[i] = newToken;
-				flag = true;
+				replaced = true;
 			}
 		}
-		if (!flag)
+		if (!replaced)
 		{
 			tokens.Add(newToken);
 		}

@@ -285,11 +285,11 @@ public class GUIManager : MonoBehaviour {
 		WorldMusic.s.EnableDisableMusic(musicEnabled);
 		MusicIconToggle(musicEnabled);
 		
-		int parse = 1;
+		int state = 1;
 		if (!musicEnabled){
-			parse = 0;
+			state = 0;
 		}
-		SaveManager.ChangeMusicState(parse);
+		SaveManager.ChangeMusicState(state);
 	}
 
 	void MusicIconToggle(bool enable) {
@@ -320,11 +320,11 @@ public class GUIManager : MonoBehaviour {
 		audioEnabled = WorldSound.s.ToggleAudio();
 		AudioIconToggle(audioEnabled);
 		
-		int parse = 1;
+		int state = 1;
 		if (!audioEnabled){
-			parse = 0;
+			state = 0;
 		}
-		SaveManager.ChangeAudio(parse);
+		SaveManager.ChangeAudio(state);
 	}
 
 	void AudioIconToggle(bool enable) {

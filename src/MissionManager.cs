@@ -168,7 +168,7 @@ public class MissionManager : MonoBehaviour {
 			if(activeMissionComplete[i] == false){
 				MissionTemplate mission = missions[activeMissionIDs[i]];
 				if (mission.missionType == MissionTemplate.MissionType.SinkBetween)
-					CheckSindBetween (mission, number, i);
+					CheckSinkBetween (mission, number, i);
 			}
 		}
 	}
@@ -348,7 +348,7 @@ public class MissionManager : MonoBehaviour {
 	/// <summary>
 	/// Checks the sink between.
 	/// </summary>
-	private void CheckSindBetween(MissionTemplate mission, int number, int i){					
+	private void CheckSinkBetween(MissionTemplate mission, int number, int i){					
 		if (mission.goalType == MissionTemplate.GoalType.ImmediateRun){		
 		
 			// update GUIManager
