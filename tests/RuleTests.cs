@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the game's features rest on.
 public class RuleTests : GameTest
 {
 	static MissionTemplate Mission(string description, MissionTemplate.MissionType type, int valueA, int valueB)

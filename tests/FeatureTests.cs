@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the scope, run as the start runs it.
-public class JobTests : GameTest
+// One test for each thing the game does, run as the start runs it.
+public class FeatureTests : GameTest
 {
 	[Fact]
 	public void TitleScreenPlayLoadsIntroThenTheLevel()
