@@ -36,15 +36,13 @@ public class HAlpha : MonoBehaviour {
 		fadeInSpeed = (maxValue - minValue) / fadeInDuration;
 		fadeOutSpeed = (maxValue - minValue) / fadeOutDuration;
 
-		var fCurrentValue = minValue;
-		
 		if (widget)
 		{
-			widget.alpha = fCurrentValue;
+			widget.alpha = minValue;
 		}
 		else if (sprite)
 		{
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, fCurrentValue);
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, minValue);
 		}
 	}
 
